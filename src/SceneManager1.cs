@@ -53,13 +53,11 @@ public class SceneManager1 : MonoBehaviour
         // it.
         if (bikeTransform.position.x > 2f)
         {
-            Vector3 pt2 = new Vector3(1.9f, bikeTransform.position.y, bikeTransform.position.z);
-            bikeTransform.SetPositionAndRotation(pt2, startPoint.rotation);
+            bikeTransform.SetPositionAndRotation(new Vector3(1.9f, bikeTransform.position.y, bikeTransform.position.z), startPoint.rotation);
         }
         if (bikeTransform.position.x < -2) 
         {
-            Vector3 pt3 = new Vector3(-1.9f, bikeTransform.position.y, bikeTransform.position.z);
-            bikeTransform.SetPositionAndRotation(pt3, startPoint.rotation); 
+            bikeTransform.SetPositionAndRotation(new Vector3(-1.9f, bikeTransform.position.y, bikeTransform.position.z), startPoint.rotation); 
         }
 
         if (Input.GetKeyDown(KeyCode.R))
